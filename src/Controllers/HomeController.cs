@@ -1,0 +1,80 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Web;
+using System.Web.Mvc;
+using FlexGridDemo.Models;
+using FlexGridDemo.Extensions;
+
+namespace FlexGridDemo.Controllers
+{
+    public class HomeController : Controller
+    {
+        private readonly GridDbContext db = new GridDbContext();
+
+
+        public ActionResult Index()
+        {
+            return View();
+        }
+
+        public JsonResult FlexigridList(int page, int rp, string qtype, string query, string sortname, string sortorder)
+        {
+            var students = db.Students.Select(c => c);
+
+            if (!string.IsNullOrEmpty(qtype) && !string.IsNullOrEmpty(query))
+            {
+                students = students.Like(qtype, query);
+            }
+
+            if (!string.IsNullOrEmpty(sortname) && !string.IsNullOrEmpty(sortorder))
+            {
+
+                students = students.OrderBy(sortname, (sortorder == "asc"));
+            }
+            int total = students.Count();
+            students = students.Skip((page - 1) * rp).Take(rp);
+
+
+            List<object> list = new List<object>();
+            foreach (var cust in students)
+            {
+                List<string> info = new List<string> { cust.ID.ToString(), cust.Name, cust.Age.ToString(), cust.Address, cust.Mobile, cust.QQ, cust.Description };
+                list.Add(new { id = cust.ID, cell = info });
+            }
+
+            return Json(new { page = page, total = total, rows = list }, JsonRequestBehavior.AllowGet);
+        }
+
+        public ActionResult AddStudent(int id = 0)
+        {
+            Student student = id > 0 ? db.Students.Find(id) : new Student();
+            return View(student);
+        }
+
+        [HttpPost]
+        public ActionResult AddStudent(Student student, FormCollection fc)
+        {
+            TryUpdateModel(student, fc);
+            if (student.ID == 0)
+                db.Students.Add(student);
+            else
+                db.Entry(student).State = System.Data.EntityState.Modified;
+            db.SaveChanges();
+            return RedirectToAction("Index");
+        }
+
+        public ActionResult DelStudent(string ids)
+        {
+            string[] strIds = ids.Split(',');
+            foreach (string strId in strIds)
+            {
+                Student student = db.Students.Find(int.Parse(strId));
+                db.Entry(student).State = System.Data.EntityState.Deleted;
+            }
+            db.SaveChanges();
+            return Json(true);
+        }
+
+    }
+}
