@@ -59,7 +59,7 @@ namespace FlexGridDemo.Controllers
             if (student.ID == 0)
                 db.Students.Add(student);
             else
-                db.Entry(student).State = System.Data.EntityState.Modified;
+                db.Entry(student).State = System.Data.Entity.EntityState.Modified;
             db.SaveChanges();
             return RedirectToAction("Index");
         }
@@ -70,7 +70,7 @@ namespace FlexGridDemo.Controllers
             foreach (string strId in strIds)
             {
                 Student student = db.Students.Find(int.Parse(strId));
-                db.Entry(student).State = System.Data.EntityState.Deleted;
+                db.Entry(student).State = System.Data.Entity.EntityState.Deleted;
             }
             db.SaveChanges();
             return Json(true);

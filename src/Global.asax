@@ -1,0 +1,1 @@
+<%@ Application Inherits="FlexGridDemo.MvcApplication" Language="C#" %>
