@@ -1,7 +1,6 @@
-// Stand-in for the SQL Server provider of the original: hands queries and commands to System.Data.SQLite.EF6
-// and adds what that provider lacks here: database exists, create and delete, and the functions its SQL calls.
+// Stand-in for the original's SQL Server provider: hands queries and commands to System.Data.SQLite.EF6
+// and adds what that provider lacks here: database exists, create and delete, and the SQL functions it calls.
 using System;
-using System.Data;
 using System.Data.Common;
 using System.Data.Entity.Core.Common;
 using System.Data.Entity.Core.Common.CommandTrees;
@@ -27,7 +26,7 @@ namespace FlexGridDemo.Stubs
             SQLiteFunction.RegisterFunction(typeof(CharIndex));
         }
 
-        // The manifest's own constructor calls a method that System.Data.SQLite 2 no longer has.
+        // The manifest's constructor calls a method that System.Data.SQLite 2 no longer has.
         static DbProviderManifest NewManifest()
         {
             const BindingFlags all = BindingFlags.Static | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
@@ -49,9 +48,9 @@ namespace FlexGridDemo.Stubs
             return Inner.GetProviderManifestToken(connection);
         }
 
-        protected override DbCommandDefinition CreateDbCommandDefinition(DbProviderManifest providerManifest, DbCommandTree commandTree)
+        protected override DbCommandDefinition CreateDbCommandDefinition(DbProviderManifest manifest, DbCommandTree tree)
         {
-            DbCommand command = Inner.CreateCommandDefinition(providerManifest, commandTree).CreateCommand();
+            DbCommand command = Inner.CreateCommandDefinition(manifest, tree).CreateCommand();
             command.CommandText = command.CommandText.Replace("last_rows_affected()", "changes()");
             return CreateCommandDefinition(command);
         }
@@ -64,40 +63,35 @@ namespace FlexGridDemo.Stubs
             return file;
         }
 
-        protected override bool DbDatabaseExists(DbConnection connection, int? commandTimeout, StoreItemCollection storeItemCollection)
+        protected override bool DbDatabaseExists(DbConnection connection, int? timeout, StoreItemCollection items)
         {
             return new FileInfo(FileOf(connection)).Length > 0;
         }
 
-        protected override void DbDeleteDatabase(DbConnection connection, int? commandTimeout, StoreItemCollection storeItemCollection)
+        protected override void DbDeleteDatabase(DbConnection connection, int? timeout, StoreItemCollection items)
         {
-            string file = FileOf(connection);
             SQLiteConnection.ClearAllPools();
-            File.Delete(file);
+            File.Delete(FileOf(connection));
         }
 
-        protected override void DbCreateDatabase(DbConnection connection, int? commandTimeout, StoreItemCollection storeItemCollection)
+        protected override void DbCreateDatabase(DbConnection connection, int? timeout, StoreItemCollection items)
         {
             connection.Open();
-            using (DbCommand command = connection.CreateCommand())
-            {
-                command.CommandText = DbCreateDatabaseScript(null, storeItemCollection);
-                command.ExecuteNonQuery();
-            }
+            new SQLiteCommand(DbCreateDatabaseScript(null, items), (SQLiteConnection)connection).ExecuteNonQuery();
             connection.Close();
         }
 
-        protected override string DbCreateDatabaseScript(string providerManifestToken, StoreItemCollection storeItemCollection)
+        protected override string DbCreateDatabaseScript(string manifestToken, StoreItemCollection items)
         {
-            return string.Concat(storeItemCollection.GetItems<EntityContainer>().SelectMany(c => c.BaseEntitySets.OfType<EntitySet>()).Select(set =>
+            return string.Concat(items.GetItems<EntityContainer>().SelectMany(c => c.BaseEntitySets.OfType<EntitySet>()).Select(set =>
             {
                 var keys = set.ElementType.KeyProperties;
                 bool identity = keys.Count == 1 && keys[0].StoreGeneratedPattern == StoreGeneratedPattern.Identity;
                 var columns = set.ElementType.Properties.Select(p => "[" + p.Name + "] " +
                     (identity && p == keys[0] ? "INTEGER PRIMARY KEY AUTOINCREMENT" : p.TypeName + (p.Nullable ? "" : " NOT NULL")));
                 if (!identity)
-                    columns = columns.Concat(new[] { "PRIMARY KEY (" + string.Join(", ", keys.Select(k => "[" + k.Name + "]")) + ")" });
-                return "CREATE TABLE [" + (set.Table ?? set.Name) + "] (" + string.Join(", ", columns) + ");\n";
+                    columns = columns.Concat(new[] { "PRIMARY KEY ([" + string.Join("], [", keys.Select(k => k.Name)) + "])" });
+                return "CREATE TABLE [" + (set.Table ?? set.Name) + "] (" + string.Join(", ", columns) + ");";
             }));
         }
 
