@@ -1,5 +1,5 @@
-// Stand-in for the original's SQL Server provider: hands queries and commands to System.Data.SQLite.EF6
-// and adds what that provider lacks here: database exists, create and delete, and the SQL functions it calls.
+// Stand-in for the SQL Server provider: hands queries and commands to System.Data.SQLite.EF6
+// and adds what it lacks here: database exists, create and delete, and the SQL functions it calls.
 using System;
 using System.Data.Common;
 using System.Data.Entity.Core.Common;

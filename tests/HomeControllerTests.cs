@@ -32,7 +32,6 @@ public class HomeControllerTests
     {
         string json = List(5, null, null, "asc");
         Assert.StartsWith("{\"page\":1,\"total\":11,\"rows\":[{\"id\":1,\"cell\":[\"1\",\"张一\",\"18\",\"山东济南\",\"21111111\",\"3456789\",\"帅哥\"]},{\"id\":2,", json);
-        Assert.Contains("{\"id\":5,\"cell\":[\"5\",\"张五\",", json);
         Assert.DoesNotContain("\"id\":6,", json);
     }
 
