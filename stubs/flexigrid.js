@@ -31,7 +31,7 @@
                     $('tbody', t).empty().append($.map(d.rows, function (r) {
                         return $('<tr/>').attr('id', 'row' + r.id).append($.map(r.cell, function (c) { return $('<td/>').text(c || '')[0]; }))[0];
                     }));
-                    pager.text(' Page ' + page + ' of ' + pages + ', ' + d.total + ' rows ');
+                    pager.text(' ' + page + ' / ' + pages + ' ');
                 }, p.dataType);
             }
             this.flexReload = load;

@@ -1,7 +1,6 @@
 <%@ Page Language="C#" Inherits="System.Web.Mvc.ViewPage" %>
 <html>
 <head>
-<title>Students</title>
 <style>.trSelected { background: #9cf; }</style>
 <script src="/Scripts/jquery.min.js"></script>
 <script src="/Scripts/flexigrid.js"></script>
