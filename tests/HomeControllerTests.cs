@@ -49,9 +49,10 @@ public class HomeControllerTests
     }
 
     [Fact]
-    public void DeleteRemovesTheGivenStudents()
+    public void DeleteRemovesTheGivenStudentsForGood()
     {
         Assert.Equal(true, ((JsonResult)new HomeController().DelStudent("1,2")).Data);
+        new GridDbContext().Database.Initialize(true);
         Assert.Contains("\"total\":9,\"rows\":[{\"id\":3,", List(1, null, null, "asc"));
     }
 
