@@ -27,7 +27,7 @@
             function load() {
                 $.post(p.url, { page: page, rp: p.rp, sortname: p.sortname, sortorder: p.sortorder, qtype: qtype.val(), query: query.val() }, function (d) {
                     pages = Math.max(1, Math.ceil(d.total / p.rp));
-                    if (page > pages) return go(0).click();
+                    if (page > pages) { page = pages; return load(); }
                     $('tbody', t).empty().append($.map(d.rows, function (r) {
                         return $('<tr/>').attr('id', 'row' + r.id).append($.map(r.cell, function (c) { return $('<td/>').text(c || '')[0]; }))[0];
                     }));
