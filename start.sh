@@ -1,5 +1,4 @@
 #!/bin/bash
-# nginx on 127.0.0.1:8080 in front of mono-fastcgi-server4 for src/; Ctrl-C stops both.
 cd "$(dirname "$0")"
 dotnet build src || exit 1
 fastcgi-mono-server4 /applications=/:"$PWD/src" /socket=tcp:127.0.0.1:9081 &

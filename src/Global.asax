@@ -1,1 +1,1 @@
-<%@ Application Inherits="FlexGridDemo.MvcApplication" Language="C#" %>
+<%@ Application Inherits="FlexGridDemo.MvcApplication" %>

@@ -70,7 +70,6 @@ namespace FlexGridDemo.Stubs
 
         protected override void DbDeleteDatabase(DbConnection connection, int? timeout, StoreItemCollection items)
         {
-            SQLiteConnection.ClearAllPools();
             File.Delete(FileOf(connection));
         }
 

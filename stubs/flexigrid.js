@@ -8,8 +8,7 @@
                 $('<button/>').text(b.name).click(function () { b.onpress(b.name, g[0]); }).appendTo(g);
             });
             $.each(p.colModel, function (i, c) {
-                $('<th/>').text(c.display).width(c.width).appendTo(head).click(function () {
-                    if (!c.sortable) return;
+                $('<th/>').text(c.display).appendTo(head).click(function () {
                     p.sortorder = p.sortname == c.name && p.sortorder == 'asc' ? 'desc' : 'asc';
                     p.sortname = c.name;
                     load();

@@ -1,7 +1,7 @@
 <%@ Page Language="C#" Inherits="System.Web.Mvc.ViewPage" %>
 <%@ Import Namespace="System.Web.Mvc.Html" %>
 <html>
-<head><meta charset="utf-8" /><title>Student</title></head>
+<head><meta charset="utf-8" /></head>
 <body>
 <% using (Html.BeginForm()) { %>
 <%= Html.Hidden("ID") %>

@@ -1,7 +1,7 @@
 <%@ Page Language="C#" Inherits="System.Web.Mvc.ViewPage" %>
 <html>
 <head>
-<style>.trSelected { background: #9cf; }</style>
+<style>.trSelected{background:#9cf}</style>
 <script src="/Scripts/jquery.min.js"></script>
 <script src="/Scripts/flexigrid.js"></script>
 </head>
@@ -9,7 +9,7 @@
 <table id="grid"></table>
 <script>
 function columns(names) {
-    return $.map(names.split(' '), function (n) { return { display: n, name: n, width: 100, sortable: true }; });
+    return $.map(names.split(' '), function (n) { return { display: n, name: n }; });
 }
 function press(name, grid) {
     var ids = $('.trSelected', grid).map(function () { return this.id.substr(3); }).get();
