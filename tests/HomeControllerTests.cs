@@ -30,7 +30,7 @@ public class HomeControllerTests
     [Fact]
     public void ListPagesTheSeededStudents()
     {
-        string json = List(5, null, null, "asc");
+        string json = List(5, null, null, null);
         Assert.StartsWith("{\"page\":1,\"total\":11,\"rows\":[{\"id\":1,\"cell\":[\"1\",\"张一\",\"18\",\"山东济南\",\"21111111\",\"3456789\",\"帅哥\"]},{\"id\":2,", json);
         Assert.DoesNotContain("\"id\":6,", json);
     }
@@ -51,6 +51,7 @@ public class HomeControllerTests
     [Fact]
     public void DeleteRemovesTheGivenStudentsForGood()
     {
+        Assert.True(typeof(HomeController).GetMethod("DelStudent").IsDefined(typeof(HttpPostAttribute), false));
         Assert.Equal(true, ((JsonResult)new HomeController().DelStudent("1,2")).Data);
         new GridDbContext().Database.Initialize(true);
         Assert.Contains("\"total\":9,\"rows\":[{\"id\":3,", List(1, null, null, "asc"));

@@ -32,6 +32,8 @@ namespace FlexGridDemo.Controllers
 
                 students = students.OrderBy(sortname, (sortorder == "asc"));
             }
+            else
+                students = students.OrderBy(c => c.ID);
             int total = students.Count();
             students = students.Skip((page - 1) * rp).Take(rp);
 
@@ -64,17 +66,24 @@ namespace FlexGridDemo.Controllers
             return RedirectToAction("Index");
         }
 
+        [HttpPost]
         public ActionResult DelStudent(string ids)
         {
             string[] strIds = ids.Split(',');
             foreach (string strId in strIds)
             {
                 Student student = db.Students.Find(int.Parse(strId));
-                db.Entry(student).State = System.Data.Entity.EntityState.Deleted;
+                if (student != null)
+                    db.Entry(student).State = System.Data.Entity.EntityState.Deleted;
             }
             db.SaveChanges();
             return Json(true);
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            db.Dispose();
+            base.Dispose(disposing);
+        }
     }
 }
