@@ -1,7 +1,7 @@
 <%@ Page Language="C#" Inherits="System.Web.Mvc.ViewPage" %>
 <html>
 <head>
-<style>.trSelected{background:#9cf}</style>
+<style>.trSelected { background: #9cf; }</style>
 <script src="/Scripts/jquery.min.js"></script>
 <script src="/Scripts/flexigrid.js"></script>
 </head>
