@@ -38,8 +38,7 @@ namespace FlexGridDemo.Extensions
 
             var parameter = Expression.Parameter(type, "p");
             
-            var memberExpression = Expression.MakeMemberAccess(parameter, property);
-            var memberAccess = Expression.Property(parameter, type.GetProperty(propertyName));
+            var memberAccess = Expression.Property(parameter, property);
             var method = typeof(string).GetMethod("Contains", new[] { typeof(string) });
             var body = Expression.Call(memberAccess, method, Expression.Constant(keyword));
             
