@@ -39,10 +39,10 @@ namespace FlexGridDemo.Controllers
 
 
             List<object> list = new List<object>();
-            foreach (var cust in students)
+            foreach (var student in students)
             {
-                List<string> info = new List<string> { cust.ID.ToString(), cust.Name, cust.Age.ToString(), cust.Address, cust.Mobile, cust.QQ, cust.Description };
-                list.Add(new { id = cust.ID, cell = info });
+                List<string> info = new List<string> { student.ID.ToString(), student.Name, student.Age.ToString(), student.Address, student.Mobile, student.QQ, student.Description };
+                list.Add(new { id = student.ID, cell = info });
             }
 
             return Json(new { page = page, total = total, rows = list }, JsonRequestBehavior.AllowGet);
